@@ -1,0 +1,10 @@
+namespace Analytics {
+	public enum EventRecordStatus {
+		Failed,
+		Recorded,
+		UniqueCountExceeded,
+		ParamsCountExceeded,
+		LogCountExceeded,
+		LoggingDelayed
+	}
+}

@@ -1,0 +1,8 @@
+namespace Analytics {
+	public enum LogLevel {
+		None,
+		CriticalOnly,
+		Debug,
+		All
+	}
+}

@@ -1,0 +1,7 @@
+namespace Analytics {
+	public enum UserGender {
+		None,
+		Male,
+		Female
+	}
+}

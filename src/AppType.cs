@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum AppType {
+	GooglePlay_iOsFree,
+	Amazon_iOsFull
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ButtonMy : MonoBehaviour
+{
+	void OnMouseExit()
+	{
+		GetComponent<Renderer>().material.color = Color.white;
+	}
+
+    void OnMouseUpAsButton()
+    {
+       	GetComponent<Renderer>().material.color = Color.white;
+	    MyButtomEvents mgnb = FindObjectOfType<MyButtomEvents>();
+	    mgnb.EventDown(gameObject.name);
+    }
+
+	void OnMouseDown()
+	{
+       	GetComponent<Renderer>().material.color = Color.gray;
+    }
+}

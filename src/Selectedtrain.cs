@@ -1,0 +1,37 @@
+/*
+ * At scene start, shows only the model among the first three trains that matches
+ * Global.TrainSelect.
+ */
+using UnityEngine;
+
+public class Selectedtrain : MonoBehaviour {
+    public GameObject[] trains;
+
+	void Start () {
+        // A value other than 0, 1 or 2 matches no case, so every model keeps its scene state.
+        switch (Global.TrainSelect)
+        {
+            case 0:
+                    {
+                        trains[0].SetActive(true);
+                        trains[1].SetActive(false);
+                        trains[2].SetActive(false);
+                        break;
+                    }
+                case 1:
+                    {
+                        trains[0].SetActive(false);
+                        trains[1].SetActive(true);
+                        trains[2].SetActive(false);
+                        break;
+                    }
+                    case 2:
+                    {
+                        trains[0].SetActive(false);
+                        trains[1].SetActive(false);
+                        trains[2].SetActive(true);
+                        break;
+                }
+            } 
+            }
+}

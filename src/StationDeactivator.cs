@@ -1,0 +1,27 @@
+/*
+ * When a collider named PLAYER enters, turns the station off, sets Control's spawnp and Stantion
+ * to false, calls CloseDoor and restores time scale to 1.
+ */
+using UnityEngine;
+
+public class StationDeactivator : MonoBehaviour {
+	private GameObject trainStart;
+	public GameObject CurrentStation;
+	void Start () {
+		trainStart = FindObjectOfType<enddistance>().gameObject;
+	}
+
+
+	void OnTriggerEnter(Collider other) {
+		if (other.name == "PLAYER") {
+			CurrentStation.SetActive (false);
+
+			Control.Instance.spawnp = false;
+			Control.Stantion = false;
+			Control.CloseDoor ();
+			Time.timeScale = 1f;
+		}
+	}
+
+
+}

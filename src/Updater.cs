@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Updater : MonoBehaviour {
+	int i;
+	public GameObject[] station;
+	public GameObject train;
+	public GameObject[] trainbot;
+
+	void Start () {
+		station = GameObject.FindGameObjectsWithTag ("Station");
+	}
+
+	void Update () {
+		if (respawn.update) {
+			station = GameObject.FindGameObjectsWithTag ("Station");
+			respawn.update = false;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum WaterMovementType {
+	directional,
+	island,
+	flowmap,
+	still
+}
