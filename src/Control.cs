@@ -350,8 +350,8 @@ public class Control : MonoBehaviour
 		{
 		  	control.CapacityChange.text = "+"+sc;
 			control.CapacityChangeOUT.text = "+" + sc;
-		   control._doorsBeenOpened = true;
 		}
+		control._doorsBeenOpened = true;
             
 
 		control.CapacityChange.color = new Color(1, 1, 1, 1);

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public class Respavn : MonoBehaviour {
+	// Raised when a pedestrian is brought back, so that Updater reads the stations again.
+	public static bool update;
 	public Vector3 reP;
 	public Vector3 reR;
 	public Transform tempExitObj;
@@ -22,6 +24,7 @@ public class Respavn : MonoBehaviour {
 			nterface.transform.eulerAngles = new Vector3 (reR.x, reR.y, reR.z);
 			nterface.name = objname;
 			nterface.GetComponent<AI> ().exitObj = tempExitObj.gameObject;
+			update = true;
 			Destroy (gameObject);
 		}
 	}

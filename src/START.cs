@@ -2,7 +2,6 @@
  * A component that does no startup or per-frame work.
  */
 using UnityEngine;
-using Assets.ExceptionsAndExp;
 public class START : MonoBehaviour {
 
 	// Use this for initialization

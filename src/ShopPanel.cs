@@ -1,11 +1,10 @@
 /*
  * Upgrade panel for the engine (type 1) or brakes (type 2). Awake shows the balance from the
- * lowercase score key and loads the saved level, Buy spends points and raises it, and Update dims
+ * Score key and loads the saved level, Buy spends points and raises it, and Update dims
  * the button and sizes the bar.
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.ExceptionsAndExp;
 public class ShopPanel : MonoBehaviour {
 	public Image indicator;
 	public int type=0;
@@ -13,7 +12,7 @@ public class ShopPanel : MonoBehaviour {
 	public GameObject btnBuy;
 	public GameObject TextS;
 	void Awake () {
-		GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt ("score");
+		GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt ("Score");
 		if (type == 1)
 			ind = PlayerPrefs.GetInt ("TrainEngine");
 		else if(type == 2)
@@ -24,18 +23,19 @@ public class ShopPanel : MonoBehaviour {
 		if (type == 1) {
 			// Engine steps cost 100 and brake steps cost 200. Each step adds 10 and is capped at
 			// 100, so ten purchases fill the bar.
-			if (ind < 100 && PlayerPrefs.GetInt ("score") >= 100) {
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 100);
+			if (ind < 100 && PlayerPrefs.GetInt ("Score") >= 100) {
+				PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score") - 100);
 				ind += 10;if (ind > 100)
 					ind = 100;
 				PlayerPrefs.SetInt ("TrainEngine", ind);
-				GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt ("score");
+				GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt ("Score");
 			}
-		} else if(type == 2 && ind < 100 && PlayerPrefs.GetInt ("score") >= 200) {
-			PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") - 200);
+		} else if(type == 2 && ind < 100 && PlayerPrefs.GetInt ("Score") >= 200) {
+			PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score") - 200);
 			ind += 10;if (ind > 100)
 				ind = 100;
 			PlayerPrefs.SetInt ("TrainBrakes", ind);
+			GameObject.Find("TextScore").GetComponent<Text>().text = "$" + PlayerPrefs.GetInt ("Score");
 		}
 	}
 	// Update is called once per frame
@@ -44,7 +44,7 @@ public class ShopPanel : MonoBehaviour {
 		// follows ind/100, so 40 gives 0.4.
 		if (ind >= 100) {
 			btnBuy.GetComponent<Image> ().color =  new Color (1, 1, 1, 0.333f);
-		} else if (PlayerPrefs.GetInt ("score") < 100) {
+		} else if (PlayerPrefs.GetInt ("Score") < 100) {
 			btnBuy.GetComponent<Image> ().color =  new Color (1, 1, 1, 0.333f);
 		} else {
 			btnBuy.GetComponent<Image> ().color = new Color (1, 1, 1, 1f);

@@ -7,7 +7,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.ExceptionsAndExp;
 
 public class TrainSelect : MonoBehaviour {
 	private static TrainSelect _instance;

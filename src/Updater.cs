@@ -11,9 +11,9 @@ public class Updater : MonoBehaviour {
 	}
 
 	void Update () {
-		if (respawn.update) {
+		if (Respavn.update) {
 			station = GameObject.FindGameObjectsWithTag ("Station");
-			respawn.update = false;
+			Respavn.update = false;
 		}
 	}
 }
