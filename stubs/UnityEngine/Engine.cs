@@ -186,7 +186,7 @@ namespace UnityEngine
 			catch (Exception e)
 			{
 				Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-				Debug.Log(inner.GetType().Name + ": " + inner.Message + " (" + b.GetType().Name + ")\n" + inner.StackTrace);
+				Debug.Log(inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace.Split('\n')[0]);
 				return default(T);
 			}
 		}
