@@ -1,9 +1,7 @@
 // A stand-in for the Unity engine: objects, components and the scene hierarchy.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -90,7 +88,7 @@ namespace UnityEngine
 			c.gameObject = this;
 			if (c is MonoBehaviour) Engine.SerializedDefaults(c);
 			components.Add(c);
-			Engine.AwakeAll(this);
+			Engine.Awake(this);
 			return c;
 		}
 
