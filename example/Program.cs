@@ -1,5 +1,5 @@
 // The example host: loads a scene (Menu by default), then reads the player's input from standard
-// input, one command a line: frames N, click OBJECT METHOD [ARG], slide OBJECT VALUE, pref KEY VALUE, texts.
+// input, one command a line: frames N, click OBJECT METHOD [ARG], slide OBJECT VALUE, pref KEY VALUE, load SCENE, texts.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -42,9 +42,14 @@ public static class Program
 			case "pref":
 				PlayerPrefs.SetInt(w[1], int.Parse(w[2]));
 				break;
+			case "load":
+				Engine.Load(w[1]);
+				break;
 			case "texts":
 				foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
 					if (t.enabled) Console.WriteLine(t.name + ": " + t.text);
+				foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+					Console.WriteLine(t.name + ": " + t.text);
 				break;
 			default:
 				throw new ArgumentException("unknown command " + w[0]);

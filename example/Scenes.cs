@@ -10,6 +10,7 @@ public static class Scenes
 		Engine.Register("Menu", Menu);
 		Engine.Register("Menu3", Menu);
 		Engine.Register("level1", Driving);
+		Engine.Register("level2", Driving);
 		Engine.Register("Game1", Driving);
 		Engine.Register("Game2", Driving);
 	}
