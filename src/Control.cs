@@ -391,6 +391,7 @@ public class Control : MonoBehaviour
         else
         {
             control.scoreTextpenalty.text = null;
+            control.scoreTextpenaltyOUT.text = null;
         }
 	    #endregion
         if (timerchange > 0.0f)
@@ -505,7 +506,7 @@ public class Control : MonoBehaviour
                     ChangeCapacity(-1 * UnityEngine.Random.Range(2, 10));
                 }
             }
-            spawnp = true;
+            if (Train.Instance.speed < 2) spawnp = true;
         }
         else
         {
@@ -681,7 +682,7 @@ public class Control : MonoBehaviour
         {
 			doorb = false;
 			for (int i = 0; i < traindoor.Length; i++)
-            traindoor[i].Play("closedoor"); 
+            traindoor[i].Play("closedoor " + (Global.TrainSelect == 3 ? 0 : Global.TrainSelect == 4 ? 2 : Global.TrainSelect)); 
             snd1.clip = doorclose;
             snd1.Play();
             openDoor.sprite = sprite_close;

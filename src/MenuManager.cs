@@ -142,9 +142,9 @@ public class MenuManager : MonoBehaviour {
 				lvlButtons [k].GetComponent<Image> ().sprite = unlocked;
 			} else {
 				int currentResult = 0;
-				// Results come from lvl0_ plus the one-based button number. A value outside 0 to 3
+				// Results come from lvl<location>_ plus the one-based button number. A value outside 0 to 3
 				// leaves the star image as it was.
-				string ll = "lvl0_" + (k+1);
+				string ll = "lvl" + i + "_" + (k+1);
 				if (PlayerPrefs.HasKey(ll)) {
 					currentResult = PlayerPrefs.GetInt(ll);
 				}

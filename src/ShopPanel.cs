@@ -40,11 +40,11 @@ public class ShopPanel : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		// Dimmed to one-third alpha when maxed or when under 100 points remain. The bar width
+		// Dimmed to one-third alpha when maxed or when the points left are under the step's price. The bar width
 		// follows ind/100, so 40 gives 0.4.
 		if (ind >= 100) {
 			btnBuy.GetComponent<Image> ().color =  new Color (1, 1, 1, 0.333f);
-		} else if (PlayerPrefs.GetInt ("Score") < 100) {
+		} else if (PlayerPrefs.GetInt ("Score") < (type == 2 ? 200 : 100)) {
 			btnBuy.GetComponent<Image> ().color =  new Color (1, 1, 1, 0.333f);
 		} else {
 			btnBuy.GetComponent<Image> ().color = new Color (1, 1, 1, 1f);

@@ -125,7 +125,7 @@ public class trainCar : MonoBehaviour {
 				transform.position = trainScr.path [rnd].position;
 				i = rnd;
 				wantedangle = transform.eulerAngles.y;
-				transform.LookAt (trainScr.path [rnd]);
+				transform.LookAt (trainScr.path [rnd + 1]);
 				TrainObj.transform.position = transform.position;
 				TrainObj.transform.LookAt (bonustranform.transform);
 				bonustranform.transform.position = trainScr.path [rnd - 2].position;

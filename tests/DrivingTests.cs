@@ -142,6 +142,22 @@ public class DrivingTests : Play
 	}
 
 	[Fact]
+	public void PassengersLeaveOnceStoppedAfterDoorsOpenedWhileMoving()
+	{
+		Global.train[0].vagoncount = 1;
+		Load("level1");
+		Slide("Throttle", 2);
+		Until(() => Control.Stantion);
+		Game.OpenDoor();
+		Game.OpenDoor();
+		Slide("ThrottleOut", -2.5f);
+		Slide("BrakeOut", 5);
+		Until(() => Train.Instance.speed == 0);
+		Game.OpenDoor();
+		Assert.True(Train.Instance.CurrCapacity < 12);
+	}
+
+	[Fact]
 	public void SignalWarnsAndFinesPassingOnRed()
 	{
 		PlayerPrefs.SetInt("Score", 5000);

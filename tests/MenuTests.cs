@@ -50,8 +50,10 @@ public class MenuTests : Play
 	public void LocationAndModeAreSavedWithTheLevel()
 	{
 		PlayerPrefs.SetInt("LevelEnded1", 5);
+		PlayerPrefs.SetInt("lvl1_2", 3);
 		Load("Menu");
 		Menu.SelectLocation(1);
+		Assert.Equal("star3", Star(2));
 		Assert.Equal("star0", Star(6));
 		Assert.Equal("blocked", Button(7));
 		Menu.SetGameMode(2);
