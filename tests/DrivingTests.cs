@@ -144,15 +144,7 @@ public class DrivingTests : Play
 	[Fact]
 	public void PassengersLeaveOnceStoppedAfterDoorsOpenedWhileMoving()
 	{
-		Global.train[0].vagoncount = 1;
-		Load("level1");
-		Slide("Throttle", 2);
-		Until(() => Control.Stantion);
-		Game.OpenDoor();
-		Game.OpenDoor();
-		Slide("ThrottleOut", -2.5f);
-		Slide("BrakeOut", 5);
-		Until(() => Train.Instance.speed == 0);
+		StopAtStation(1, () => { Game.OpenDoor(); Game.OpenDoor(); });
 		Game.OpenDoor();
 		Assert.True(Train.Instance.CurrCapacity < 12);
 	}

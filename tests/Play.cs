@@ -51,13 +51,14 @@ public abstract class Play
 		return o.ToString();
 	}
 
-	// Drives level 1 with the given wagons to the station and stops there.
-	protected static void StopAtStation(int wagons = 1)
+	// Drives level 1 with the given wagons to the station, runs onArrival as it gets there, and stops there.
+	protected static void StopAtStation(int wagons = 1, Action onArrival = null)
 	{
 		Global.train[0].vagoncount = wagons;
 		Load("level1");
 		Slide("Throttle", 2);
 		Until(() => Control.Stantion);
+		onArrival?.Invoke();
 		Slide("ThrottleOut", -2.5f);
 		Slide("BrakeOut", 5);
 		Until(() => Train.Instance.speed == 0);
