@@ -10,35 +10,35 @@ public class ControlAddon : MonoBehaviour
 	public Renderer doorFailed;
 	
 	private trainCar trainCar;
-	private static ControlAddon cA;
-	private bool timerSart;
+	private static ControlAddon instance;
+	private bool timerStart;
 	private int timerDelay;
 	public float warnSpeedTime;
 	public int signWarn;
-	private bool myUpdate = true;
+	private bool checkSpeed = true;
 	public float tempMinSpeed = 5;
 	// Use this for initialization
 	void Awake ()
 	{
-		cA = this;
-		trainCar[] tC = FindObjectsOfType<trainCar>();
-		for (int i = 0; i < tC.Length; i++)
+		instance = this;
+		trainCar[] trainCars = FindObjectsOfType<trainCar>();
+		for (int i = 0; i < trainCars.Length; i++)
 		{
-			if(tC[i].engine)trainCar = tC[i];
+			if(trainCars[i].engine)trainCar = trainCars[i];
 		}
 	    tempMinSpeed = 5;
 	}
 
 	public static float GetSpeed()
 	{
-		return cA.trainCar.speedLerpN;
+		return instance.trainCar.speedLerpN;
 	}
 	
 
 	// Update is called once per frame
 	void Update ()
 	{
-		if (timerSart)
+		if (timerStart)
 		{ 
 			timerDelay++;
 			if (timerDelay == 65)
@@ -47,7 +47,7 @@ public class ControlAddon : MonoBehaviour
 				Application.LoadLevel("Menu3");
 			}
 		}
-		if (myUpdate)
+		if (checkSpeed)
 		{
 			ControlSpeed();
 		}
@@ -93,8 +93,8 @@ public class ControlAddon : MonoBehaviour
 
 	public void Lose(string type)
 	{
-		myUpdate = false;
-		timerSart = true;
+		checkSpeed = false;
+		timerStart = true;
 		if (type == "Engine") engineFailed.enabled = true;
 		if (type == "Station") stationFailed.enabled = true;
 		if (type == "Semafor") stopFailed.enabled = true;

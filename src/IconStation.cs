@@ -3,14 +3,14 @@ using UnityEngine;
 public class IconStation : MonoBehaviour
 {
 	public TextMesh text;
-	private string[] s;
+	private string[] lines;
 	public void SetName(string n)
 	{
 		text.text = null;
-		s = n.Split('\\');
-		for (int i = 0; i < s.Length; i++)
+		lines = n.Split('\\');
+		for (int i = 0; i < lines.Length; i++)
 		{
-			text.text += s[i] + '\n';
+			text.text += lines[i] + '\n';
 		}
 	}
 	

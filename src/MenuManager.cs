@@ -144,9 +144,9 @@ public class MenuManager : MonoBehaviour {
 				int currentResult = 0;
 				// Results come from lvl<location>_ plus the one-based button number. A value outside 0 to 3
 				// leaves the star image as it was.
-				string ll = "lvl" + i + "_" + (k+1);
-				if (PlayerPrefs.HasKey(ll)) {
-					currentResult = PlayerPrefs.GetInt(ll);
+				string resultKey = "lvl" + i + "_" + (k+1);
+				if (PlayerPrefs.HasKey(resultKey)) {
+					currentResult = PlayerPrefs.GetInt(resultKey);
 				}
 				if (currentResult >= 0 && currentResult < 4) {
 					lvlButtons [k].transform.FindChild ("Image").GetComponent<Image> ().sprite = star[currentResult];

@@ -19,11 +19,11 @@ public class Respavn : MonoBehaviour {
 	void Update () {
 		float distance = Vector3.Distance (target.transform.position, transform.position);
 		if (distance > distanceMin) { 
-			GameObject nterface = (GameObject)Instantiate (Resources.Load (objname, typeof(GameObject)));
-			nterface.transform.position = new Vector3 (reP.x, reP.y, reP.z);
-			nterface.transform.eulerAngles = new Vector3 (reR.x, reR.y, reR.z);
-			nterface.name = objname;
-			nterface.GetComponent<AI> ().exitObj = tempExitObj.gameObject;
+			GameObject pedestrian = (GameObject)Instantiate (Resources.Load (objname, typeof(GameObject)));
+			pedestrian.transform.position = new Vector3 (reP.x, reP.y, reP.z);
+			pedestrian.transform.eulerAngles = new Vector3 (reR.x, reR.y, reR.z);
+			pedestrian.name = objname;
+			pedestrian.GetComponent<AI> ().exitObj = tempExitObj.gameObject;
 			update = true;
 			Destroy (gameObject);
 		}

@@ -5,10 +5,10 @@
 using UnityEngine;
 
 public class StationDeactivator : MonoBehaviour {
-	private GameObject trainStart;
+	private GameObject trainEnd;
 	public GameObject CurrentStation;
 	void Start () {
-		trainStart = FindObjectOfType<enddistance>().gameObject;
+		trainEnd = FindObjectOfType<enddistance>().gameObject;
 	}
 
 

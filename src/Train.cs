@@ -14,7 +14,7 @@ public class MyComparer : IComparer<GameObject>{
 public class Train : MonoBehaviour 
 {
 	
-	private Component[] path4train;		
+	private Component[] wayPoints;		
 	public Control control;
 	public Transform[] path;
 	private int i;
@@ -47,11 +47,11 @@ public class Train : MonoBehaviour
 		snd = GetComponent<AudioSource> ();
 		speedmax = 300;
 
-		path4train = GameObject.Find("WayPointGroup").GetComponentsInChildren<Transform>();
-		path = new Transform[path4train.Length-1];
+		wayPoints = GameObject.Find("WayPointGroup").GetComponentsInChildren<Transform>();
+		path = new Transform[wayPoints.Length-1];
 		if (PlayerPrefs.GetInt ("Line") == 0) {
-			for (int b = 0; b < path4train.Length-1; b++) {
-				path [b] = path4train [b + 1].transform;
+			for (int b = 0; b < wayPoints.Length-1; b++) {
+				path [b] = wayPoints [b + 1].transform;
 			}
 		}
 	} 

@@ -176,8 +176,8 @@ public class TrainSelect : MonoBehaviour {
             {
                 if (i == Global.TrainSelect)
                 {
-                    for (int star = 0; star < sliders.Length; star++)
-                    { sliders[star].interactable = false; }
+                    for (int j = 0; j < sliders.Length; j++)
+                    { sliders[j].interactable = false; }
                     Buy.SetActive(true);
                     Play.SetActive(false);
                 }
@@ -271,9 +271,9 @@ public class TrainSelect : MonoBehaviour {
 				// Charges the price mag last computed for row i and stores one more level under
 				// Svalue plus train plus row. play and mag then reload the slider from that key,
 				// so the slider moves only through the preference.
-				int ss = (int)cost [i];
-				if (PlayerPrefs.GetInt ("Score", 0) >= ss) {
-						PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - ss);
+				int price = (int)cost [i];
+				if (PlayerPrefs.GetInt ("Score", 0) >= price) {
+						PlayerPrefs.SetInt ("Score", PlayerPrefs.GetInt ("Score", 0) - price);
 						PlayerPrefs.SetFloat ("Svalue" + Global.TrainSelect + i, sliders [i].value + 1f);
 						scoreadd = PlayerPrefs.GetInt ("Score", 0);
 						Score.text = scoreadd.ToString ();
@@ -329,8 +329,8 @@ public class TrainSelect : MonoBehaviour {
         for (int j = 0; j < money.Length; j++)
         {
             float spent = 0;
-            int imag = (int)PlayerPrefs.GetFloat("Svalue" + Global.TrainSelect + j, 0) + 1;
-            spent += Mathf.Round(Mathf.Pow(Mathf.Pow(imag, 0.25f), imag / 1.5f) * 100);
+            int nextLevel = (int)PlayerPrefs.GetFloat("Svalue" + Global.TrainSelect + j, 0) + 1;
+            spent += Mathf.Round(Mathf.Pow(Mathf.Pow(nextLevel, 0.25f), nextLevel / 1.5f) * 100);
             cost[j] = spent;
 
             if (sliders[j].value < sliders[j].maxValue)

@@ -44,8 +44,8 @@ public class trainCar : MonoBehaviour {
 	public bool FrontOrBack;
 	public bool FrontOrBackC;
 	public GameObject selectpath;
-	private SemaforManager semofManager;
-	private ControlAddon contrAddon;
+	private SemaforManager semaforManager;
+	private ControlAddon controlAddon;
 
 	int sempenalty = 100;
 
@@ -106,8 +106,8 @@ public class trainCar : MonoBehaviour {
 					transform.position = path [i].position + new Vector3 (-25, 0, 0) * 3;
 				}
 			}
-			semofManager = FindObjectOfType<SemaforManager> ();
-			contrAddon = FindObjectOfType<ControlAddon> ();
+			semaforManager = FindObjectOfType<SemaforManager> ();
+			controlAddon = FindObjectOfType<ControlAddon> ();
 				speedLerpN = -2.5f;
 			transform.LookAt(trainScr.path[1]);
 			wantedangle = transform.eulerAngles.y;
@@ -242,7 +242,7 @@ public class trainCar : MonoBehaviour {
 			if (other.name == "SemaforPref") {
 				Control.Instance.SemaforAtt.enabled = false;
 				Control.Instance.SemaforAttOUT.enabled = false;
-				if (!semofManager.isGreen) {
+				if (!semaforManager.isGreen) {
 					Control.AddScore (-1 * sempenalty);
 					Control.control.scoreTextpenalty.text = "semafor  penalty";
 					Control.control.scoreTextpenaltyOUT.text = "semafor  penalty";
