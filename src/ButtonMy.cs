@@ -10,8 +10,7 @@ public class ButtonMy : MonoBehaviour
     void OnMouseUpAsButton()
     {
        	GetComponent<Renderer>().material.color = Color.white;
-	    MyButtomEvents mgnb = FindObjectOfType<MyButtomEvents>();
-	    mgnb.EventDown(gameObject.name);
+	    FindObjectOfType<MyButtomEvents>().EventDown(gameObject.name);
     }
 
 	void OnMouseDown()

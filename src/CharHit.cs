@@ -19,8 +19,8 @@ public class CharHit : MonoBehaviour
 		{
 			Control.score += 10;
 			GameObject rObj = (GameObject)Instantiate(Resources.Load("Respavn", typeof(GameObject)));
-			rObj.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-			rObj.transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
+			rObj.transform.position = transform.position;
+			rObj.transform.eulerAngles = transform.eulerAngles;
 			res = rObj.GetComponent<Respavn>();
 			res.reP = reP;
 			res.reR = reR;

@@ -201,7 +201,7 @@ public class Control : MonoBehaviour
 		}
 		snd = GetComponent<AudioSource>();
 		spawn = GameObject.FindGameObjectsWithTag("spawn");
-		AddScore(-1 * 0);
+		AddScore(0);
 	    ChangeCapacity(0);
      
 	    
@@ -334,7 +334,6 @@ public class Control : MonoBehaviour
         PlayerPrefs.SetInt("Score", score);
 	    control.scoreText.text = "Score: " + score;
 		control.scoreTextOUT.text = "Score: " + score;
-		string loadedLevelName = Application.loadedLevelName;
 
     }
 
@@ -363,7 +362,6 @@ public class Control : MonoBehaviour
 		}
 		control.Capacity.text = "Capacity: " + Train.Instance.CurrCapacity + " / " + Train.Instance.Capacity;
 		control.CapacityOUT.text = "Capacity: " + Train.Instance.CurrCapacity + " / " + Train.Instance.Capacity;
-		string loadedLevelName = Application.loadedLevelName;
 
 	}
 
@@ -372,8 +370,7 @@ public class Control : MonoBehaviour
 		Pause = true;
 		PauseScreen.SetActive(true);
 		GameScreen.SetActive(false);
-		Train a = FindObjectOfType<Train>();
-		a.GetComponent<AudioSource>().enabled = false;
+		FindObjectOfType<Train>().GetComponent<AudioSource>().enabled = false;
 		Time.timeScale = 0;
 	}
 
@@ -383,10 +380,10 @@ public class Control : MonoBehaviour
         if (timeradd > 0.0f)
         {
             timeradd -= Time.deltaTime;
-	        control.scoreTextadd.color = new Color(1, 1, 1, timeradd * 1);
-	        control.scoreTextaddOUT.color = new Color(1, 1, 1, timeradd * 1);
-			control.scoreTextpenalty.color = new Color(1, 1, 1, timeradd * 1);
-			control.scoreTextpenaltyOUT.color = new Color(1, 1, 1, timeradd * 1);
+	        control.scoreTextadd.color = new Color(1, 1, 1, timeradd);
+	        control.scoreTextaddOUT.color = new Color(1, 1, 1, timeradd);
+			control.scoreTextpenalty.color = new Color(1, 1, 1, timeradd);
+			control.scoreTextpenaltyOUT.color = new Color(1, 1, 1, timeradd);
         }
         else
         {
@@ -397,8 +394,8 @@ public class Control : MonoBehaviour
         if (timerchange > 0.0f)
         {
             timerchange -= Time.deltaTime;
-	        control.CapacityChange.color = new Color(1, 1, 1, timerchange * 1);
-	        control.CapacityChangeOUT.color = new Color(1, 1, 1, timerchange * 1);
+	        control.CapacityChange.color = new Color(1, 1, 1, timerchange);
+	        control.CapacityChangeOUT.color = new Color(1, 1, 1, timerchange);
         }
         else
         {
@@ -649,8 +646,7 @@ public class Control : MonoBehaviour
         snd.clip = Butt; snd.Play();
         PauseScreen.SetActive(false);
 	    GameScreen.SetActive(true);
-		Train a = FindObjectOfType<Train>();
-		a.GetComponent<AudioSource>().enabled = true;
+		FindObjectOfType<Train>().GetComponent<AudioSource>().enabled = true;
         AudioListener.volume = 1;
         Time.timeScale = 0;
         Pause = false;

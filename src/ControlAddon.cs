@@ -101,8 +101,7 @@ public class ControlAddon : MonoBehaviour
 		if (type == "Door") doorFailed.enabled = true;
 		Control.control.Pause = true;
 		Control.control.screenFader.fadeState = ScreenFader.FadeState.Pausa;
-		Train tr = FindObjectOfType<Train>();
-		tr.GetComponent<AudioSource>().enabled = false;
+		FindObjectOfType<Train>().GetComponent<AudioSource>().enabled = false;
 		Time.timeScale = 0;
 	}
 }

@@ -20,8 +20,8 @@ public class Respavn : MonoBehaviour {
 		float distance = Vector3.Distance (target.transform.position, transform.position);
 		if (distance > distanceMin) { 
 			GameObject pedestrian = (GameObject)Instantiate (Resources.Load (objname, typeof(GameObject)));
-			pedestrian.transform.position = new Vector3 (reP.x, reP.y, reP.z);
-			pedestrian.transform.eulerAngles = new Vector3 (reR.x, reR.y, reR.z);
+			pedestrian.transform.position = reP;
+			pedestrian.transform.eulerAngles = reR;
 			pedestrian.name = objname;
 			pedestrian.GetComponent<AI> ().exitObj = tempExitObj.gameObject;
 			update = true;

@@ -153,8 +153,7 @@ public class TrainSelect : MonoBehaviour {
 			PlayerPrefs.SetInt ("store" + Global.TrainSelect, 1);
 			play ();
 			mag ();
-			var test = FindObjectOfType<LanridorAppodealShow>();
-			test.ShowAds();
+			FindObjectOfType<LanridorAppodealShow>().ShowAds();
 		}
     }
     public void play()
@@ -328,9 +327,8 @@ public class TrainSelect : MonoBehaviour {
         }
         for (int j = 0; j < money.Length; j++)
         {
-            float spent = 0;
             int nextLevel = (int)PlayerPrefs.GetFloat("Svalue" + Global.TrainSelect + j, 0) + 1;
-            spent += Mathf.Round(Mathf.Pow(Mathf.Pow(nextLevel, 0.25f), nextLevel / 1.5f) * 100);
+            float spent = Mathf.Round(Mathf.Pow(Mathf.Pow(nextLevel, 0.25f), nextLevel / 1.5f) * 100);
             cost[j] = spent;
 
             if (sliders[j].value < sliders[j].maxValue)
