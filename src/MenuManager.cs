@@ -48,9 +48,9 @@ public class MenuManager : MonoBehaviour {
 	}
 
 	private void SelectMenu(int i) {
-		LevelMenu.gameObject.SetActive (i == 2);
-		LocationsMenu.gameObject.SetActive (i == 1);
-		MainMenu.gameObject.SetActive (i == 0);
+		LevelMenu.gameObject.SetActive (i == levelsSelector);
+		LocationsMenu.gameObject.SetActive (i == locationsSelector);
+		MainMenu.gameObject.SetActive (i == mainMenuSelector);
 	}
 
 	private void LoadPlayerData() {
